@@ -1,0 +1,4 @@
+CREATE TABLE TB_MES_EXTENSO (Mes INTEGER PRIMARY KEY, Extenso TEXT);
+INSERT INTO TB_MES_EXTENSO VALUES (1,'Janeiro'),(2,'Fevereiro'),(3,'Março'),(4,'Abril'),(5,'Maio'),(6,'Junho'),(7,'Julho'),(8,'Agosto'),(9,'Setembro'),(10,'Outubro'),(11,'Novembro'),(12,'Dezembro');
+CREATE TABLE TB_MESES_FECHAMENTO_IGREJA (codigoIgreja TEXT, Igreja TEXT, mesReferencia INTEGER, anoReferencia INTEGER, EntregueIgreja BOOLEAN DEFAULT 0, recebidoIDPBAM BOOLEAN DEFAULT 0, ExtensoMes TEXT, dataEntregue DATETIME, dataRecebido DATETIME, anexoRelatorio TEXT, anexoOfx TEXT, VALORARECEBER DOUBLE, VALORECEBIDO DOUBLE, TotalRecebido DOUBLE, totalareceber DOUBLE, PRIMARY KEY (codigoIgreja, mesReferencia, anoReferencia));
+CREATE TABLE TB_REL_FECHAMENTO (codigo INTEGER PRIMARY KEY AUTOINCREMENT, codigoIgreja TEXT, mesReferencia INTEGER, anoReferencia INTEGER, ExtensoMes TEXT, dataLancamento DATETIME, descricao TEXT, tipo TEXT, valor DOUBLE);

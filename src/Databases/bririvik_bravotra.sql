@@ -1,0 +1,10 @@
+CREATE TABLE igreja (codigo TEXT PRIMARY KEY, nome TEXT);
+CREATE TABLE TB_MES_REFERENCIA (mesReferencia INTEGER, anoReferencia INTEGER, CriadoEm DATETIME DEFAULT CURRENT_TIMESTAMP, CriadoPor TEXT, PRIMARY KEY (mesReferencia, anoReferencia));
+CREATE TABLE TB_MESES_USADOS (mesReferencia INTEGER, anoReferencia INTEGER, Habilitado BOOLEAN, PRIMARY KEY (mesReferencia, anoReferencia));
+CREATE TABLE TB_LANCAMENTO (codigo INTEGER PRIMARY KEY AUTOINCREMENT, mesReferencia INTEGER, anoReferencia INTEGER, dataLancamento DATETIME, descricao TEXT, tipo TEXT, valor DOUBLE);
+CREATE TABLE TB_REL_FECHAMENTO (codigo INTEGER PRIMARY KEY AUTOINCREMENT, codigoIgreja TEXT, mesReferencia INTEGER, anoReferencia INTEGER, dataLancamento DATETIME, descricao TEXT, tipo TEXT, valor DOUBLE);
+CREATE TABLE TB_MESES_FECHAMENTO_IGREJA (codigoIgreja TEXT, mesReferencia INTEGER, anoReferencia INTEGER, VALORARECEBER DOUBLE, PRIMARY KEY (codigoIgreja, mesReferencia, anoReferencia));
+CREATE VIEW VV_SOMA_RECEITAOPERACIONAL AS SELECT mesReferencia, anoReferencia, SUM(valor) AS somaReceita FROM TB_LANCAMENTO WHERE tipo = 'RO' GROUP BY mesReferencia, anoReferencia;
+CREATE VIEW VV_ACUMULADO_MES_TOTAL AS SELECT mesReferencia, anoReferencia, SUM(CASE WHEN tipo IN ('RO','R') THEN valor WHEN tipo IN ('D','CM') THEN -valor ELSE 0 END) AS total FROM TB_LANCAMENTO GROUP BY mesReferencia, anoReferencia;
+CREATE VIEW CONS_ENVIAR_IDPBSEDE AS SELECT mesReferencia, anoReferencia, dataLancamento, descricao, tipo, valor FROM TB_LANCAMENTO;
+CREATE VIEW CONS_TOTAL_ENVIAR_IDPBSEDE AS SELECT mesReferencia, anoReferencia, SUM(valor) AS VALORARECEBER FROM TB_LANCAMENTO WHERE tipo = 'CM' GROUP BY mesReferencia, anoReferencia;
