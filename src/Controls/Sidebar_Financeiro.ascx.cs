@@ -1,0 +1,5 @@
+namespace PROJETO
+{
+    // The finance module's sidebar: links to this part's entry pages.
+    public class Sidebar_Financeiro : System.Web.UI.UserControl { }
+}
