@@ -17,28 +17,38 @@ namespace PROJETO.DataProviders
         }
     }
 
+    // The local processes that copy the month's rows of a view into a local table, with the church's code.
+    public abstract class CopiarMesLocalProcessProvider : GeneralProvider
+    {
+        protected CopiarMesLocalProcessProvider(IGeneralDataProvider Page) : base(Page) { }
+
+        protected void CopyMonth(GeneralDataProvider Source, GeneralDataProvider Target)
+        {
+            var AUX_igreja = Provider("AUX_igreja", "bririvik_bravotra", "igreja");
+            Source.FiltroAtual = MonthFilter();
+            RunInTransaction(() =>
+            {
+                AUX_igreja.SelectItem(0, FormPositioningEnum.First);
+                foreach (DataRow Row in Source.SelectAllItems().Rows)
+                {
+                    var Item = Target.GetDataProviderItem();
+                    foreach (DataColumn Column in Row.Table.Columns) Item.SetFieldValue(Item[Column.ColumnName], Row[Column]);
+                    Item.SetFieldValue(Item["codigoIgreja"], AUX_igreja["codigo"].GetValue());
+                    Target.InsertItem(Item);
+                }
+            }, Target);
+        }
+    }
+
     // Copies the month's entries (CONS_ENVIAR_IDPBSEDE) into the local closing report with the church's code.
-    public class Processo_Local_Rel_FechamentoProcessProvider : GeneralProvider
+    public class Processo_Local_Rel_FechamentoProcessProvider : CopiarMesLocalProcessProvider
     {
         public Processo_Local_Rel_FechamentoProcessProvider(IGeneralDataProvider Page) : base(Page) { }
 
         public void ExecutePreDefinedProcess()
         {
-            var LancarRelFechamentoLocal = Provider("LancarRelFechamentoLocal", "bririvik_bravotra", "CONS_ENVIAR_IDPBSEDE");
-            var LancamentoIgrejaNCont = Provider("LancamentoIgrejaNCont", "bririvik_bravotra", "TB_REL_FECHAMENTO");
-            var AUX_igreja = Provider("AUX_igreja", "bririvik_bravotra", "igreja");
-            LancarRelFechamentoLocal.FiltroAtual = MonthFilter();
-            RunInTransaction(() =>
-            {
-                AUX_igreja.SelectItem(0, FormPositioningEnum.First);
-                foreach (DataRow Row in LancarRelFechamentoLocal.SelectAllItems().Rows)
-                {
-                    var Item = LancamentoIgrejaNCont.GetDataProviderItem();
-                    foreach (DataColumn Column in Row.Table.Columns) Item.SetFieldValue(Item[Column.ColumnName], Row[Column]);
-                    Item.SetFieldValue(Item["codigoIgreja"], AUX_igreja["codigo"].GetValue());
-                    LancamentoIgrejaNCont.InsertItem(Item);
-                }
-            }, LancamentoIgrejaNCont);
+            CopyMonth(Provider("LancarRelFechamentoLocal", "bririvik_bravotra", "CONS_ENVIAR_IDPBSEDE"),
+                Provider("LancamentoIgrejaNCont", "bririvik_bravotra", "TB_REL_FECHAMENTO"));
         }
     }
 
@@ -56,27 +66,14 @@ namespace PROJETO.DataProviders
     }
 
     // Writes the month's total to send (CONS_TOTAL_ENVIAR_IDPBSEDE) into the local closing totals.
-    public class Processo_Lancar_Valores_MesFech_LocalProcessProvider : GeneralProvider
+    public class Processo_Lancar_Valores_MesFech_LocalProcessProvider : CopiarMesLocalProcessProvider
     {
         public Processo_Lancar_Valores_MesFech_LocalProcessProvider(IGeneralDataProvider Page) : base(Page) { }
 
         public void ExecutePreDefinedProcess()
         {
-            var ProcessoAtualizarrelLocal = Provider("ProcessoAtualizarrelLocal", "bririvik_bravotra", "CONS_TOTAL_ENVIAR_IDPBSEDE");
-            var AUX_TB_MESES_FECHAMENTO_IGREJA = Provider("AUX_TB_MESES_FECHAMENTO_IGREJA", "bririvik_bravotra", "TB_MESES_FECHAMENTO_IGREJA");
-            var AUX_igreja = Provider("AUX_igreja", "bririvik_bravotra", "igreja");
-            ProcessoAtualizarrelLocal.FiltroAtual = MonthFilter();
-            RunInTransaction(() =>
-            {
-                AUX_igreja.SelectItem(0, FormPositioningEnum.First);
-                foreach (DataRow Row in ProcessoAtualizarrelLocal.SelectAllItems().Rows)
-                {
-                    var Item = AUX_TB_MESES_FECHAMENTO_IGREJA.GetDataProviderItem();
-                    Item.SetFieldValue(Item["codigoIgreja"], AUX_igreja["codigo"].GetValue());
-                    foreach (DataColumn Column in Row.Table.Columns) Item.SetFieldValue(Item[Column.ColumnName], Row[Column]);
-                    AUX_TB_MESES_FECHAMENTO_IGREJA.InsertItem(Item);
-                }
-            }, AUX_TB_MESES_FECHAMENTO_IGREJA);
+            CopyMonth(Provider("ProcessoAtualizarrelLocal", "bririvik_bravotra", "CONS_TOTAL_ENVIAR_IDPBSEDE"),
+                Provider("AUX_TB_MESES_FECHAMENTO_IGREJA", "bririvik_bravotra", "TB_MESES_FECHAMENTO_IGREJA"));
         }
     }
 
