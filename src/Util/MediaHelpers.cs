@@ -13,13 +13,14 @@ public static class MediaHandlerHelper
 
 namespace PROJETO
 {
-    // Shows the stored file in an image, hidden when there is none.
+    // Shows the stored file in an image, hidden when there is none or a browser can't draw it.
     public static class ImageHelper
     {
         public static void PrepareImage(string Name, string FileName, Image Image)
         {
             Image.ImageUrl = "~/Arquivos/" + FileName;
-            Image.Visible = !string.IsNullOrEmpty(FileName);
+            Image.Visible = !string.IsNullOrEmpty(FileName) && System.Array.IndexOf(new[] { ".png", ".jpg", ".jpeg", ".gif", ".bmp" },
+                System.IO.Path.GetExtension(FileName).ToLowerInvariant()) >= 0;
         }
     }
 
