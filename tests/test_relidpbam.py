@@ -1,5 +1,5 @@
 import datetime, re
-from conftest import fresh_db
+from conftest import db, fresh_db
 
 PAGE = 'Finaneiro/DataPageRelIDPBAM.aspx'
 COLS = ('codigoIgreja', 'Igreja', 'mesReferencia', 'anoReferencia', 'EntregueIgreja', 'recebidoIDPBAM',
@@ -48,9 +48,19 @@ def test_button1_opens_attach_page_for_its_row(client):
     r = client.post(open_page(client), 'Repeater1$ctl01$Button1')
     assert re.findall(r"Navigate\('([^']*)'", r.text) == [
         '/Finaneiro/AnexarFechamentoPage.aspx?ParamMes=2&ParamAno=2026&ParamLinkRel=r2.pdf&ParamLinkPlan=p2.ofx']
+    with db('bririvik_AM') as c:
+        c.execute("UPDATE TB_MESES_FECHAMENTO_IGREJA SET anexoRelatorio = ?, anexoOfx = ?", ("Relatório d'Fevereiro & Março.pdf", 'extrato #2.ofx'))
+    r = client.post(r, 'Repeater1$ctl01$Button1')
+    assert re.findall(r"Navigate\('([^']*)'", r.text) == ['/Finaneiro/AnexarFechamentoPage.aspx?ParamMes=2&ParamAno=2026'
+        '&ParamLinkRel=Relat%C3%B3rio%20d%27Fevereiro%20%26%20Mar%C3%A7o.pdf&ParamLinkPlan=extrato%20%232.ofx']
 
 
 def test_button2_opens_files_popup_for_its_row(client):
     r = client.post(open_page(client), 'Repeater1$ctl02$Button2')
     assert re.findall(r"NavigatePopup\('([^']*)'", r.text) == [
         '/Finaneiro/VisualizarArquivosPage.aspx?ParamLink=&ParamCodigoIGreja=0001&ParamMes=3&ParamAno=2026']
+    for name, table in (('bririvik_bravotra', 'igreja SET codigo'), ('bririvik_AM', 'TB_MESES_FECHAMENTO_IGREJA SET codigoIgreja')):
+        with db(name) as c: c.execute("UPDATE %s = 'AM & 01'" % table)
+    r = client.post(client.get(PAGE), 'Repeater1$ctl02$Button2')
+    assert re.findall(r"NavigatePopup\('([^']*)'", r.text) == [
+        '/Finaneiro/VisualizarArquivosPage.aspx?ParamLink=&ParamCodigoIGreja=AM%20%26%2001&ParamMes=3&ParamAno=2026']

@@ -130,7 +130,7 @@ namespace PROJETO.DataProviders
 
         public override GeneralDataProviderItem GetDataProviderItem(GeneralDataProvider Provider)
         {
-            return new bririvik_AM_TB_MESES_FECHAMENTO_IGREJAItem("bririvik_AM");
+            return new GeneralDataProviderItem(Provider.DataBaseName, Provider.TableName);
         }
     }
 }

@@ -16,6 +16,7 @@ namespace PROJETO.DataProviders
 
         public override GeneralDataProviderItem GetDataProviderItem(GeneralDataProvider Provider)
         {
+            if (Provider == AUX_igrejaProvider) return new bririvik_bravotra_igrejaItem("bririvik_bravotra");
             if (Provider == AUX_TB_MES_EXTENSOProvider) return new bririvik_AM_TB_MES_EXTENSOItem("bririvik_AM");
             return new bririvik_AM_TB_MESES_FECHAMENTO_IGREJAItem("bririvik_AM");
         }

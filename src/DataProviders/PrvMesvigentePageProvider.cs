@@ -22,6 +22,7 @@ namespace PROJETO.DataProviders
 
         public override GeneralDataProviderItem GetDataProviderItem(GeneralDataProvider Provider)
         {
+            if (Provider == AUX_TB_MESES_USADOSProvider) return new bririvik_bravotra_TB_MESES_USADOSItem("bririvik_bravotra");
             return new bririvik_bravotra_TB_MES_REFERENCIAItem("bririvik_bravotra");
         }
 

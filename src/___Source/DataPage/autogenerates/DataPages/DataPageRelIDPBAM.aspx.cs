@@ -838,8 +838,8 @@ namespace PROJETO.DataPages
 			Link = ResolveUrl("~/Finaneiro/AnexarFechamentoPage.aspx?ParamMes={ParamMes}&ParamAno={ParamAno}&ParamLinkRel={ParamLinkRel}&ParamLinkPlan={ParamLinkPlan}");
 			Link = Link.Replace("{ParamMes}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["mesReferencia"].GetValue()).ToString());
 			Link = Link.Replace("{ParamAno}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anoReferencia"].GetValue()).ToString());
-			Link = Link.Replace("{ParamLinkRel}", Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoRelatorio"].GetValue()).ToString());
-			Link = Link.Replace("{ParamLinkPlan}", Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoOfx"].GetValue()).ToString());
+			Link = Link.Replace("{ParamLinkRel}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoRelatorio"].GetValue()).ToString()));
+			Link = Link.Replace("{ParamLinkPlan}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoOfx"].GetValue()).ToString()));
 			try{AjaxPanel.ResponseScripts.Add("Navigate('" + Link + "', true, null, { Modal: true, Center: false });");}
 			catch{}
 			;
@@ -861,7 +861,7 @@ namespace PROJETO.DataPages
 			{
 			Link = ResolveUrl("~/Finaneiro/VisualizarArquivosPage.aspx?ParamLink={ParamLink}&ParamCodigoIGreja={ParamCodigoIGreja}&ParamMes={ParamMes}&ParamAno={ParamAno}");
 			Link = Link.Replace("{ParamLink}", "");
-			Link = Link.Replace("{ParamCodigoIGreja}", Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["codigoIgreja"].GetValue()).ToString());
+			Link = Link.Replace("{ParamCodigoIGreja}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["codigoIgreja"].GetValue()).ToString()));
 			Link = Link.Replace("{ParamMes}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["mesReferencia"].GetValue()).ToString());
 			Link = Link.Replace("{ParamAno}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anoReferencia"].GetValue()).ToString());
 			try{if(!IsPostBack){ClientScript.RegisterStartupScript(this.GetType(), "OnClick_Nova janela do Browser", "<script>NavigatePopup('" + Link + "');</script>");}else{AjaxPanel.ResponseScripts.Add("NavigatePopup('" + Link + "');");}}
