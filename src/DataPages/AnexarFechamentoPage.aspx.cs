@@ -254,28 +254,28 @@ namespace PROJETO.DataPages {
             return CurrentItem;
         }
         
-        public string vis_Formula1953408968() {
+        public string vis_FormulaDiv2() {
             if (!PROJETO.ServerValidation.CheckNotEmpty(ParamLinkRel)) {
                 return bool.Parse("false")? "block":"none";
             }
             else throw new Exception();
         }
         
-        public string inv_Formula_1337441321() {
+        public string inv_FormulaDiv2() {
             if (PROJETO.ServerValidation.CheckNotEmpty(ParamLinkRel)) {
                 return bool.Parse("true")? "block":"none";
             }
             else throw new Exception();
         }
         
-        public string vis_Formula_1143765974() {
+        public string vis_FormulaDiv3() {
             if (!PROJETO.ServerValidation.CheckNotEmpty(ParamLinkPlan)) {
                 return bool.Parse("false")? "block":"none";
             }
             else throw new Exception();
         }
         
-        public string inv_Formula_1726094003() {
+        public string inv_FormulaDiv3() {
             if (PROJETO.ServerValidation.CheckNotEmpty(ParamLinkPlan)) {
                 return bool.Parse("true")? "block":"none";
             }
@@ -342,22 +342,22 @@ namespace PROJETO.DataPages {
             this.Label3.Text = this.Label3.Text.Replace("<", "&lt;");
             this.Label3.Text = this.Label3.Text.Replace(">", "&gt;");
             try {
-                this.Div2.Style["display"] = vis_Formula1953408968();
+                this.Div2.Style["display"] = vis_FormulaDiv2();
             }
             catch {
             }
             try {
-                this.Div2.Style["display"] = inv_Formula_1337441321();
+                this.Div2.Style["display"] = inv_FormulaDiv2();
             }
             catch {
             }
             try {
-                this.Div3.Style["display"] = vis_Formula_1143765974();
+                this.Div3.Style["display"] = vis_FormulaDiv3();
             }
             catch {
             }
             try {
-                this.Div3.Style["display"] = inv_Formula_1726094003();
+                this.Div3.Style["display"] = inv_FormulaDiv3();
             }
             catch {
             }

@@ -233,16 +233,16 @@ namespace PROJETO.DataPages
 	}catch{
 		Label8.Text = "";
 	}
-	try{(e.Item.FindControl("Div2") as HtmlControl).Style["display"] = invisivel_Formula_1593247119(data);}
+	try{(e.Item.FindControl("Div2") as HtmlControl).Style["display"] = Invisivel_FormulaDiv2(data);}
 	catch{};
 	
-	try{(e.Item.FindControl("Div4") as HtmlControl).Style["display"] = Visivel_Formula96625627(data);}
+	try{(e.Item.FindControl("Div4") as HtmlControl).Style["display"] = Visivel_FormulaDiv4(data);}
 	catch{};
 	
-	try{(e.Item.FindControl("Div4") as HtmlControl).Style["display"] = Invisivel_Formula_1457841552(data);}
+	try{(e.Item.FindControl("Div4") as HtmlControl).Style["display"] = Invisivel_FormulaDiv4(data);}
 	catch{};
 	
-	try{(e.Item.FindControl("Div3") as HtmlControl).Style["display"] = invisivel_Formula123889454(data);}
+	try{(e.Item.FindControl("Div3") as HtmlControl).Style["display"] = Invisivel_FormulaDiv3(data);}
 	catch{};
 	}
 					
@@ -315,7 +315,7 @@ namespace PROJETO.DataPages
 			return Item;
 		}
 		
-		public string invisivel_Formula_1593247119(DataRow row)
+		public string Invisivel_FormulaDiv2(DataRow row)
 		{
 			if((bool)row["EntregueIgreja"] && (bool)row["recebidoIDPBAM"])
 		{
@@ -324,7 +324,7 @@ namespace PROJETO.DataPages
 		throw new Exception();
 		}
 		
-		public string Visivel_Formula96625627(DataRow row)
+		public string Visivel_FormulaDiv4(DataRow row)
 		{
 			if((bool)row["EntregueIgreja"] && (bool)row["recebidoIDPBAM"])
 		{
@@ -333,7 +333,7 @@ namespace PROJETO.DataPages
 		throw new Exception();
 		}
 		
-		public string Invisivel_Formula_1457841552(DataRow row)
+		public string Invisivel_FormulaDiv4(DataRow row)
 		{
 			if(!(bool)row["recebidoIDPBAM"])
 		{
@@ -342,7 +342,7 @@ namespace PROJETO.DataPages
 		throw new Exception();
 		}
 		
-		public string invisivel_Formula123889454(DataRow row)
+		public string Invisivel_FormulaDiv3(DataRow row)
 		{
 			if(((bool)row["EntregueIgreja"] && (bool)row["recebidoIDPBAM"]) ||
             (!(bool)row["EntregueIgreja"]))
@@ -936,15 +936,15 @@ namespace PROJETO.DataPages
 					PageShow(FormPositioningEnum.Current);
 					ListDataSyncOnPost = false;
 				}
-				string scripTindP1 = Evento.Substring(0, UltDolar);
+				string ItemUniqueID = Evento.Substring(0, UltDolar);
 				
-				while(scripTindP1.Substring(IndPos).Count(c => c.Equals('$')) > 1)
+				while(ItemUniqueID.Substring(IndPos).Count(c => c.Equals('$')) > 1)
 				{
-					scripTindP1 = scripTindP1.Substring(0, scripTindP1.LastIndexOf("$"));
+					ItemUniqueID = ItemUniqueID.Substring(0, ItemUniqueID.LastIndexOf("$"));
 				}
 				
 				
-				DataListProviderSinc(scripTindP1, 
+				DataListProviderSinc(ItemUniqueID, 
 				                     Repeater1Index,
 				                     PageProvider.Repeater1RepeaterProvider.DataProvider);
 			}
