@@ -329,7 +329,7 @@ namespace PROJETO.DataPages {
             this.Label2.Text = this.Label2.Text.Replace("<", "&lt;");
             this.Label2.Text = this.Label2.Text.Replace(">", "&gt;");
             try {
-                this.Label1.Text = Convert.ToString("Anexos - Referente ao mês: " + this.ExtensoMesField + "/" + this.anoReferenciaField).ToString();;
+                this.Label1.Text = "Anexos - Referente ao mês: " + this.ExtensoMesField + "/" + this.anoReferenciaField;
             }
             catch {
                 this.Label1.Text = "";
@@ -632,7 +632,6 @@ namespace PROJETO.DataPages {
         }
         
         protected void ___Form1_OnSaveSucceeded(GeneralDataProviderItem Item) {
-            bool _Continue = true;
             try {
                 PROJETO.DataProviders.Processo_Excluir_Rel_Fechamento_EstadualProcessProvider _Processo_Excluir_Rel_Fechamento_EstadualProcess_ = new PROJETO.DataProviders.Processo_Excluir_Rel_Fechamento_EstadualProcessProvider(this);
                 _Processo_Excluir_Rel_Fechamento_EstadualProcess_.AliasVariables = new Dictionary<string, object>();
@@ -643,11 +642,9 @@ namespace PROJETO.DataPages {
                 _Processo_Excluir_Rel_Fechamento_EstadualProcess_.ExecutePreDefinedProcess();
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
-            bool _Continue1 = true;
             try {
                 PROJETO.DataProviders.Processo_Enviar_Rel_BRIRIVIKProcessProvider _Processo_Enviar_Rel_BRIRIVIKProcess_ = new PROJETO.DataProviders.Processo_Enviar_Rel_BRIRIVIKProcessProvider(this);
                 _Processo_Enviar_Rel_BRIRIVIKProcess_.AliasVariables = new Dictionary<string, object>();
@@ -659,26 +656,22 @@ namespace PROJETO.DataPages {
                 _Processo_Enviar_Rel_BRIRIVIKProcess_.ExecutePreDefinedProcess();
             }
             catch (Exception ex1) {
-                _Continue1 = false;
                 PageErrors.Add("Error", ex1.Message);
                 ShowErrors();
             }
-            bool _Continue2 = true;
             try {
                 this.AjaxPanel.ResponseScripts.Add("try { GetRadWindow().Caller.Refresh();} catch (e) {}");
             }
             catch (Exception ex2) {
-                _Continue2 = false;
                 PageErrors.Add("Error", ex2.Message);
                 ShowErrors();
             }
         }
         
         public void ___Link1_OnClick(object sender, EventArgs e) {
-            bool _Continue = true;
             try {
                 string URLDestino = this.ResolveUrl("~/Finaneiro/VisualizarArquivosPage.aspx?ParamLink={ParamLink}");
-                URLDestino = URLDestino.Replace("{ParamLink}", Uri.EscapeDataString(Convert.ToString(PageProvider.AliasVariables["ParamLinkRel"]).ToString()));
+                URLDestino = URLDestino.Replace("{ParamLink}", Uri.EscapeDataString(Convert.ToString(PageProvider.AliasVariables["ParamLinkRel"])));
                 try {
                     if (!IsPostBack) {
                         ClientScript.RegisterStartupScript(GetType(), "OnClick_Nova janela do Browser", "<script>NavigatePopup('" + URLDestino + "');</script>");
@@ -691,14 +684,12 @@ namespace PROJETO.DataPages {
                 }
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
         }
         
         public void ___Link5_OnClick(object sender, EventArgs e) {
-            bool _Continue = true;
             try {
                 string URLDestino = this.ResolveUrl("~/Relatorios/RelFechamentoCaixa.aspx?ParamAno={ParamAno}&ParamMes={ParamMes}");
                 URLDestino = URLDestino.Replace("{ParamAno}", Convert.ToDouble(PageProvider.AliasVariables["ParamAno"]).ToString());
@@ -715,17 +706,15 @@ namespace PROJETO.DataPages {
                 }
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
         }
         
         public void ___Link4_OnClick(object sender, EventArgs e) {
-            bool _Continue = true;
             try {
                 string URLDestino = this.ResolveUrl("~/Finaneiro/VisualizarArquivosPage.aspx?ParamLink={ParamLink}");
-                URLDestino = URLDestino.Replace("{ParamLink}", Uri.EscapeDataString(Convert.ToString(PageProvider.AliasVariables["ParamLinkPlan"]).ToString()));
+                URLDestino = URLDestino.Replace("{ParamLink}", Uri.EscapeDataString(Convert.ToString(PageProvider.AliasVariables["ParamLinkPlan"])));
                 try {
                     if (!IsPostBack) {
                         ClientScript.RegisterStartupScript(GetType(), "OnClick_Nova janela do Browser", "<script>NavigatePopup('" + URLDestino + "');</script>");
@@ -738,17 +727,15 @@ namespace PROJETO.DataPages {
                 }
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
         }
         
         public void ___Link6_OnClick(object sender, EventArgs e) {
-            bool _Continue = true;
             try {
                 string URLDestino = this.ResolveUrl("~/Relatorios/RelContabil.aspx?ParamIgreja={ParamIgreja}&ParamAno={ParamAno}&ParamMes={ParamMes}");
-                URLDestino = URLDestino.Replace("{ParamIgreja}", Uri.EscapeDataString(Convert.ToString(PageProvider.AUX_TB_MESES_FECHAMENTO_IGREJA1Provider.Item["codigoIgreja"].GetValue()).ToString()));
+                URLDestino = URLDestino.Replace("{ParamIgreja}", Uri.EscapeDataString(Convert.ToString(PageProvider.AUX_TB_MESES_FECHAMENTO_IGREJA1Provider.Item["codigoIgreja"].GetValue())));
                 URLDestino = URLDestino.Replace("{ParamAno}", Convert.ToDouble(PageProvider.AliasVariables["ParamAno"]).ToString());
                 URLDestino = URLDestino.Replace("{ParamMes}", Convert.ToDouble(PageProvider.AliasVariables["ParamMes"]).ToString());
                 try {
@@ -763,38 +750,32 @@ namespace PROJETO.DataPages {
                 }
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
         }
         
         protected void ___Form1_LoadCompleted() {
-            bool _Continue = true;
             try {
                 Form1_LoadCompleted();
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
         }
         
         protected void ___Button2_OnClick(object sender, EventArgs e) {
-            bool _Continue = true;
             try {
                 this.AjaxPanel.ResponseScripts.Add("try { GetRadWindow().close();} catch (e) {}");
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
         }
         
         protected void ___Button1_OnClick(object sender, EventArgs e) {
-            bool _Continue = true;
             try {
                 PROJETO.DataProviders.Processo_Excluir_Rel_Fech_LocalProcessProvider _Processo_Excluir_Rel_Fech_LocalProcess_ = new PROJETO.DataProviders.Processo_Excluir_Rel_Fech_LocalProcessProvider(this);
                 _Processo_Excluir_Rel_Fech_LocalProcess_.AliasVariables = new Dictionary<string, object>();
@@ -804,11 +785,9 @@ namespace PROJETO.DataPages {
                 _Processo_Excluir_Rel_Fech_LocalProcess_.ExecutePreDefinedProcess();
             }
             catch (Exception ex) {
-                _Continue = false;
                 PageErrors.Add("Error", ex.Message);
                 ShowErrors();
             }
-            bool _Continue1 = true;
             try {
                 PROJETO.DataProviders.Processo_Local_Rel_FechamentoProcessProvider _Processo_Local_Rel_FechamentoProcess_ = new PROJETO.DataProviders.Processo_Local_Rel_FechamentoProcessProvider(this);
                 _Processo_Local_Rel_FechamentoProcess_.AliasVariables = new Dictionary<string, object>();
@@ -818,11 +797,9 @@ namespace PROJETO.DataPages {
                 _Processo_Local_Rel_FechamentoProcess_.ExecutePreDefinedProcess();
             }
             catch (Exception ex1) {
-                _Continue1 = false;
                 PageErrors.Add("Error", ex1.Message);
                 ShowErrors();
             }
-            bool _Continue2 = true;
             try {
                 PROJETO.DataProviders.Processo_Excluir_MesEnviadoBRIRIVIK_LocalProcessProvider _Processo_Excluir_MesEnviadoBRIRIVIK_LocalProcess_ = new PROJETO.DataProviders.Processo_Excluir_MesEnviadoBRIRIVIK_LocalProcessProvider(this);
                 _Processo_Excluir_MesEnviadoBRIRIVIK_LocalProcess_.AliasVariables = new Dictionary<string, object>();
@@ -832,11 +809,9 @@ namespace PROJETO.DataPages {
                 _Processo_Excluir_MesEnviadoBRIRIVIK_LocalProcess_.ExecutePreDefinedProcess();
             }
             catch (Exception ex2) {
-                _Continue2 = false;
                 PageErrors.Add("Error", ex2.Message);
                 ShowErrors();
             }
-            bool _Continue3 = true;
             try {
                 PROJETO.DataProviders.Processo_Lancar_Valores_MesFech_LocalProcessProvider _Processo_Lancar_Valores_MesFech_LocalProcess_ = new PROJETO.DataProviders.Processo_Lancar_Valores_MesFech_LocalProcessProvider(this);
                 _Processo_Lancar_Valores_MesFech_LocalProcess_.AliasVariables = new Dictionary<string, object>();
@@ -846,16 +821,13 @@ namespace PROJETO.DataPages {
                 _Processo_Lancar_Valores_MesFech_LocalProcess_.ExecutePreDefinedProcess();
             }
             catch (Exception ex3) {
-                _Continue3 = false;
                 PageErrors.Add("Error", ex3.Message);
                 ShowErrors();
             }
-            bool _Continue4 = true;
             try {
                 Button1_OnClick(sender, e);
             }
             catch (Exception ex4) {
-                _Continue4 = false;
                 PageErrors.Add("Error", ex4.Message);
                 ShowErrors();
             }

@@ -229,7 +229,7 @@ namespace PROJETO.DataPages
 	
 	var Label8 = e.Item.FindControl("Label8") as Telerik.Web.UI.RadLabel;
 	try{
-		Label8.Text = Convert.ToString(PageProvider.Repeater1RepeaterProvider.Repeater1_TB_MES_EXTENSOProvider.Item["Extenso"].GetFormattedValue() + "/" + int.Parse(data["anoReferencia"].ToString())).ToString();
+		Label8.Text = PageProvider.Repeater1RepeaterProvider.Repeater1_TB_MES_EXTENSOProvider.Item["Extenso"].GetFormattedValue() + "/" + int.Parse(data["anoReferencia"].ToString());
 	}catch{
 		Label8.Text = "";
 	}
@@ -319,7 +319,7 @@ namespace PROJETO.DataPages
 		{
 			if((bool)row["EntregueIgreja"] && (bool)row["recebidoIDPBAM"])
 		{
-			return bool.Parse("false".ToString()) ? "block" : "none";	
+			return bool.Parse("false") ? "block" : "none";	
 		}
 		throw new Exception();
 		}
@@ -328,7 +328,7 @@ namespace PROJETO.DataPages
 		{
 			if((bool)row["EntregueIgreja"] && (bool)row["recebidoIDPBAM"])
 		{
-			return bool.Parse("true".ToString()) ? "table" : "none";	
+			return bool.Parse("true") ? "table" : "none";	
 		}
 		throw new Exception();
 		}
@@ -337,7 +337,7 @@ namespace PROJETO.DataPages
 		{
 			if(!(bool)row["recebidoIDPBAM"])
 		{
-			return bool.Parse("false".ToString()) ? "table" : "none";	
+			return bool.Parse("false") ? "table" : "none";	
 		}
 		throw new Exception();
 		}
@@ -347,7 +347,7 @@ namespace PROJETO.DataPages
 			if(((bool)row["EntregueIgreja"] && (bool)row["recebidoIDPBAM"]) ||
             (!(bool)row["EntregueIgreja"]))
 		{
-			return bool.Parse("false".ToString()) ? "block" : "none";	
+			return bool.Parse("false") ? "block" : "none";	
 		}
 		throw new Exception();
 		}
@@ -405,7 +405,7 @@ namespace PROJETO.DataPages
 		{
         	try
 			{
-			   TxtCodigo.Text = PageProvider.AUX_igrejaProvider["codigo"].GetFormattedValue().ToString(); 
+			   TxtCodigo.Text = PageProvider.AUX_igrejaProvider["codigo"].GetFormattedValue(); 
 			}
 			catch (Exception)
 			{
@@ -448,7 +448,7 @@ namespace PROJETO.DataPages
 			
 			try
 			{
-			   TxtCodigo.Text = PageProvider.AUX_igreja1Provider["codigo"].GetFormattedValue().ToString(); 
+			   TxtCodigo.Text = PageProvider.AUX_igreja1Provider["codigo"].GetFormattedValue(); 
 			}
 			catch (Exception)
 			{
@@ -800,13 +800,11 @@ namespace PROJETO.DataPages
 		#pragma warning disable 0169
 		protected void ___Form1_LoadCompleted()
 		{
-			bool HasErrors = false;
 			try
 			{
 			}
 			catch(Exception E)
 			{
-				HasErrors = true;
 				PageErrors.Add("Error", E.Message);
 				ShowErrors();
 			}
@@ -816,13 +814,11 @@ namespace PROJETO.DataPages
 		// Button On Click
 		protected void ___Button4_OnClick(object sender, EventArgs e)
 		{
-			bool HasErrors = false;
 			try
 			{
 			}
 			catch(Exception E_Button4)
 			{
-				HasErrors = true;
 				PageErrors.Add("Error", E_Button4.Message);
 				ShowErrors();
 			}
@@ -831,22 +827,20 @@ namespace PROJETO.DataPages
 		// Button On Click
 		protected void ___Button1_OnClick(object sender, EventArgs e)
 		{
-			bool HasErrors = false;
 			string Link;
 			try
 			{
 			Link = ResolveUrl("~/Finaneiro/AnexarFechamentoPage.aspx?ParamMes={ParamMes}&ParamAno={ParamAno}&ParamLinkRel={ParamLinkRel}&ParamLinkPlan={ParamLinkPlan}");
 			Link = Link.Replace("{ParamMes}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["mesReferencia"].GetValue()).ToString());
 			Link = Link.Replace("{ParamAno}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anoReferencia"].GetValue()).ToString());
-			Link = Link.Replace("{ParamLinkRel}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoRelatorio"].GetValue()).ToString()));
-			Link = Link.Replace("{ParamLinkPlan}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoOfx"].GetValue()).ToString()));
+			Link = Link.Replace("{ParamLinkRel}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoRelatorio"].GetValue())));
+			Link = Link.Replace("{ParamLinkPlan}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anexoOfx"].GetValue())));
 			try{AjaxPanel.ResponseScripts.Add("Navigate('" + Link + "', true, null, { Modal: true, Center: false });");}
 			catch{}
 			;
 			}
 			catch(Exception E_Button1)
 			{
-				HasErrors = true;
 				PageErrors.Add("Error", E_Button1.Message);
 				ShowErrors();
 			}
@@ -855,13 +849,12 @@ namespace PROJETO.DataPages
 		// Button On Click
 		protected void ___Button2_OnClick(object sender, EventArgs e)
 		{
-			bool HasErrors = false;
 			string Link;
 			try
 			{
 			Link = ResolveUrl("~/Finaneiro/VisualizarArquivosPage.aspx?ParamLink={ParamLink}&ParamCodigoIGreja={ParamCodigoIGreja}&ParamMes={ParamMes}&ParamAno={ParamAno}");
 			Link = Link.Replace("{ParamLink}", "");
-			Link = Link.Replace("{ParamCodigoIGreja}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["codigoIgreja"].GetValue()).ToString()));
+			Link = Link.Replace("{ParamCodigoIGreja}", Uri.EscapeDataString(Convert.ToString(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["codigoIgreja"].GetValue())));
 			Link = Link.Replace("{ParamMes}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["mesReferencia"].GetValue()).ToString());
 			Link = Link.Replace("{ParamAno}", Convert.ToInt32(PageProvider.Repeater1RepeaterProvider.DataProvider.Item["anoReferencia"].GetValue()).ToString());
 			try{if(!IsPostBack){ClientScript.RegisterStartupScript(this.GetType(), "OnClick_Nova janela do Browser", "<script>NavigatePopup('" + Link + "');</script>");}else{AjaxPanel.ResponseScripts.Add("NavigatePopup('" + Link + "');");}}
@@ -870,7 +863,6 @@ namespace PROJETO.DataPages
 			}
 			catch(Exception E_Button2)
 			{
-				HasErrors = true;
 				PageErrors.Add("Error", E_Button2.Message);
 				ShowErrors();
 			}
@@ -923,7 +915,6 @@ namespace PROJETO.DataPages
 				Evento = Evento.Substring(PosDolar + 15, UltDolar);
 			}
 		}
-		string[] Nomes = Evento.Split(':');
 		//Indica que vai efetuar o pageshow, nos listcontrols
 		bool ListDataSyncOnPost = true;
 		int IndPos;
@@ -964,7 +955,6 @@ namespace PROJETO.DataPages
 			var Filtro = false;
 			if (entry .Value != null)
 				Filtro = Convert.ToBoolean(entry.Value);
-			int MaxInCombo = Convert.ToInt32(e.Context["ItemsCount"]);
 			//Returns if there are records in the last page.
 			e.EndOfItems = PageProvider.FillCombo(PageProvider.ComboBox1Provider, sender as RadComboBox, e.NumberOfItems, e.Text, Filtro);
 		}

@@ -153,7 +153,7 @@ namespace PROJETO.DataPages
         public override void ShowInitialValues()
         {
             try {
-                txtAno.Text = EnvironmentVariable.ActualYear.ToString().ToString();
+                txtAno.Text = EnvironmentVariable.ActualYear.ToString();
             } catch (System.Exception) { }
         }
 
@@ -661,7 +661,7 @@ namespace PROJETO.DataPages
             int count = 0;
 
             if (!DeleteAllItems)
-                count = ((GridItem)SingleItem).ItemIndex;
+                count = SingleItem.ItemIndex;
             else
             {
                 Grid.DataSource = null;
@@ -768,8 +768,6 @@ namespace PROJETO.DataPages
             bool AllowFilter = false;
             if (Parameter.Value != null)
                 AllowFilter = Convert.ToBoolean(Parameter.Value);
-
-            var ItemCount = Convert.ToInt32(e.Context["ItemsCount"]);
 
             e.EndOfItems = PageProvider.FillCombo(PageProvider.CBMesReferenciaItems, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }

@@ -118,7 +118,7 @@ namespace Telerik.Web.UI
             base.OnPreRender(e);
             if (Items.Count == 0 && ItemsRequested != null)
             {
-                var Context = new Dictionary<string, object> { { "AllowFilter", Attributes["AllowFilter"] != "False" }, { "ItemsCount", 0 } };
+                var Context = new Dictionary<string, object> { { "AllowFilter", Attributes["AllowFilter"] != "False" } };
                 ItemsRequested(this, new RadComboBoxItemsRequestedEventArgs { Context = Context, Text = "" });
             }
             var Selected = Items.FirstOrDefault(i => i.Value == SelectedValue);
